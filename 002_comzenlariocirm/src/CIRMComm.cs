@@ -886,7 +886,9 @@ namespace com.zenlario.cirm
             requestStream.Write(data, 0, data.Length);
             requestStream.Close();
 
-            String response = new StreamReader(wr.GetResponse().GetResponseStream()).ReadToEnd();
+            // The reply is closed once read, or its connection stays taken and later requests wait for one.
+            String response;
+            using (WebResponse webResponse = wr.GetResponse()) { response = new StreamReader(webResponse.GetResponseStream()).ReadToEnd(); }
             XDocument responseXDocument = XDocument.Parse(response);
             if (dubug)
                 Console.WriteLine(responseXDocument.ToString());
