@@ -75,7 +75,7 @@ internal unsafe partial class Module1
                 (
                     startDateTimeStr, endDateTimeStr,
                     out jobId, out order, out quantity, out pno, out partName,
-                    out lengthYSize, out widthXSize, out thickness, out unit
+                    out thickness, out lengthYSize, out widthXSize, out unit
                 );
             if (ret2 > *anz)
             {
@@ -117,8 +117,8 @@ internal unsafe partial class Module1
             string sunit = null;
             str = new string(jobId);
             CIRM = new CopraCirmInterface();
-            ret2 = CIRM.JobLoads(str, out eorder, out quantity, out pno, out partName, out lengthYSize,
-                                 out widthXSize, out thickness,
+            ret2 = CIRM.JobLoads(str, out eorder, out quantity, out pno, out partName, out thickness,
+                                 out lengthYSize, out widthXSize,
                                  out sunit);
             if (ret2 == -1)
             {
