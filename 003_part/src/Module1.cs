@@ -1,5 +1,5 @@
 using System;
-using CIRMComm;
+using com.zenlario.cirm;
 using System.Xml.Serialization;
 using System.Net.Mail;
 using CopraCIRMLib;
