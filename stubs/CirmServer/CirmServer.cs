@@ -206,9 +206,10 @@ namespace CirmStub
             return Response("Success", "NO ERROR", recordName + " " + Stored.Count + " stored for station " + (string)record.Attribute("stationId"));
         }
 
-        private static XElement Found(string servlet, IEnumerable<XElement> found)
+        private static XElement Found(string servlet, IEnumerable<XElement> matches)
         {
-            XElement reply = Response("Success", found.Any() ? "NO ERROR" : "NO DATA", found.Count() + " found by " + servlet);
+            List<XElement> found = matches.ToList();
+            XElement reply = Response("Success", found.Count > 0 ? "NO ERROR" : "NO DATA", found.Count + " found by " + servlet);
             reply.Add(found);
             return reply;
         }
