@@ -14,8 +14,9 @@ namespace CommunicatorAPI
 
     /// <summary>
     /// One event per DMessengerEvents method, typed by its DMessengerEvents_*EventHandler delegate.
+    /// On the COM object the runtime serves these events through DMessengerEvents_EventProvider.
     /// </summary>
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComEventInterface(typeof(DMessengerEvents), typeof(DMessengerEvents_EventProvider)), ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
     public interface DMessengerEvents_Event
     {
         event DMessengerEvents_OnGroupAddedEventHandler OnGroupAdded;
