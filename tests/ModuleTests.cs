@@ -27,13 +27,6 @@ public unsafe class ModuleTests : IDisposable
 		return Encoding.Default.GetBytes(s + "\0").Select(b => (sbyte)b).ToArray();
 	}
 
-	static void Fill(sbyte* dest, string s)
-	{
-		sbyte[] text = Text(s);
-		for (int i = 0; i < text.Length; i++)
-			dest[i] = text[i];
-	}
-
 	[Fact]
 	public void Init_signs_in_and_the_connection_calls_answer_until_Close()
 	{
@@ -169,10 +162,10 @@ public unsafe class ModuleTests : IDisposable
 	{
 		FileUtil mail;
 		FileUtil* util = Module1.FileUtilInit(&mail);
-		Fill(mail.from, "bending@localhost");
-		Fill(mail.subject, "Profile Drip edge");
-		Fill(mail.to, "planner@localhost");
-		Fill(mail.smtpServer, "localhost");
+		Module1.CopyString("bending@localhost", mail.from, 255);
+		Module1.CopyString("Profile Drip edge", mail.subject, 255);
+		Module1.CopyString("planner@localhost", mail.to, 255);
+		Module1.CopyString("localhost", mail.smtpServer, 255);
 		mail.useAccount = 0;
 		string attachment = Path.Combine(folder, "drip.xml");
 		File.WriteAllText(attachment, "<Profiles />");
@@ -197,10 +190,10 @@ public unsafe class ModuleTests : IDisposable
 	public void SendMail_reports_a_failure_and_answers_false()
 	{
 		FileUtil* mail = stackalloc FileUtil[1];
-		Fill(mail->from, "bending@localhost");
-		Fill(mail->subject, "Profile");
-		Fill(mail->to, "planner@localhost");
-		Fill(mail->smtpServer, "localhost");
+		Module1.CopyString("bending@localhost", mail->from, 255);
+		Module1.CopyString("Profile", mail->subject, 255);
+		Module1.CopyString("planner@localhost", mail->to, 255);
+		Module1.CopyString("localhost", mail->smtpServer, 255);
 		mail->useAccount = 0;
 		List<string> captions;
 

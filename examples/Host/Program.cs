@@ -70,10 +70,10 @@ unsafe class Program
                 Console.WriteLine("   type " + profile[i].elementType + ", angle " + profile[i].angle + ", length " + profile[i].length
                     + ", radius " + profile[i].radius + ", segments " + profile[i].noOfSegments);
 
-            Fill(files.from, "bending@localhost");
-            Fill(files.subject, "Profile Drip edge");
-            Fill(files.to, args[0]);
-            Fill(files.smtpServer, "localhost");
+            Module1.CopyString("bending@localhost", files.from, 255);
+            Module1.CopyString("Profile Drip edge", files.subject, 255);
+            Module1.CopyString(args[0], files.to, 255);
+            Module1.CopyString("localhost", files.smtpServer, 255);
             files.useAccount = 0;
             Console.WriteLine("SendMail(profile.xml): " + Module1.SendMail(util, file));
         }
@@ -87,13 +87,6 @@ unsafe class Program
     static sbyte[] Text(string s)
     {
         return Encoding.Default.GetBytes(s + "\0").Select(b => (sbyte)b).ToArray();
-    }
-
-    static void Fill(sbyte* dest, string s)
-    {
-        sbyte[] text = Text(s);
-        for (int i = 0; i < text.Length; i++)
-            dest[i] = text[i];
     }
 
     static void Print(_FOLDJOB* job)
