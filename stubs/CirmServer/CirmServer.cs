@@ -160,10 +160,12 @@ namespace CirmStub
             DateTimeOffset begin = request.Attribute("productionDateTimeBegin") == null ? DateTimeOffset.MinValue : DateTimeOffset.Parse((string)request.Attribute("productionDateTimeBegin"));
             DateTimeOffset end = request.Attribute("productionDateTimeEnd") == null ? DateTimeOffset.MaxValue : DateTimeOffset.Parse((string)request.Attribute("productionDateTimeEnd"));
             return data.Element("Jobs").Elements(kind).Where(job =>
-                Matches(request, job, "stationId") && Matches(request, job, "jobId") && Matches(request, job, "bundleId")
-                && ((string)request.Attribute("complete") ?? "false") == ((string)job.Attribute("complete") ?? "false")
-                && DateTimeOffset.Parse((string)job.Attribute("productionDateTime")) >= begin
-                && DateTimeOffset.Parse((string)job.Attribute("productionDateTime")) <= end);
+            {
+                DateTimeOffset produced = DateTimeOffset.Parse((string)job.Attribute("productionDateTime"));
+                return Matches(request, job, "stationId") && Matches(request, job, "jobId") && Matches(request, job, "bundleId")
+                    && ((string)request.Attribute("complete") ?? "false") == ((string)job.Attribute("complete") ?? "false")
+                    && produced >= begin && produced <= end;
+            });
         }
 
         private static bool Matches(XElement request, XElement job, string name)
