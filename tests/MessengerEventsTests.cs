@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using CommunicatorAPI;
 using Xunit;
@@ -56,5 +58,17 @@ public class MessengerEventsTests
 
 		Assert.Equal(new[] { -5 }, got);
 		Assert.Empty(source.Sinks);
+	}
+
+	[Fact]
+	public void DerivedInterfaces_KeepTheBaseMethodsInTheBaseSlots()
+	{
+		Type[][] pairs = { new[] { typeof(IMessenger), typeof(IMessenger2) }, new[] { typeof(IMessenger2), typeof(IMessenger3) } };
+		foreach (Type[] pair in pairs)
+			foreach (MethodInfo method in pair[0].GetMethods())
+			{
+				MethodInfo redeclared = pair[1].GetMethod(method.Name, Array.ConvertAll(method.GetParameters(), p => p.ParameterType));
+				Assert.True(Marshal.GetComSlotForMethodInfo(method) == Marshal.GetComSlotForMethodInfo(redeclared), pair[1].Name + "." + method.Name);
+			}
 	}
 }
