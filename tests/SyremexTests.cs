@@ -133,7 +133,7 @@ public class SyremexTests : IDisposable
 		XmlElement blank = (XmlElement)reply.FirstChild;
 		Assert.Equal(new[] { "4", "RED", "1200", "COMPLETE", "anna" }, new[] { blank.GetAttribute("rowId"), blank.GetAttribute("unitColor"),
 			blank.GetAttribute("unitLength"), blank.GetAttribute("status"), blank.GetAttribute("changedBy") });
-		Assert.False(blank.HasAttribute("workflow"));
+		Assert.Equal(new[] { "3", "WF-1", "P-1" }, new[] { blank.GetAttribute("unitQty"), blank.GetAttribute("workflow"), blank.GetAttribute("profile") });
 	}
 
 	[Fact]

@@ -641,14 +641,16 @@ namespace SYREMEX
 				xmlRoots.SetAttribute("password",password);
 				xmlAerCmd.AppendChild(xmlRoots);
 
-				// Only rowId, dateTime, colour, length, status and changedBy are written. Width,
-				// gauge, quantity, workflow and profile are accepted as parameters but not placed
-				// in the request.
 				XmlElement xmlRo = xmlAerCmd.CreateElement("OptimizeBlankUpdate");
 				xmlRo.SetAttribute("rowId",rowId);
 				xmlRo.SetAttribute("dateTime",dateTime);
 				xmlRo.SetAttribute("unitColor",unitColor);
 				xmlRo.SetAttribute("unitLength",unitLength);
+				xmlRo.SetAttribute("unitWidth",unitWidth);
+				xmlRo.SetAttribute("unitGauge",unitGauge);
+				xmlRo.SetAttribute("unitQty",unitQty);
+				xmlRo.SetAttribute("workflow",workflow);
+				xmlRo.SetAttribute("profile",profile);
 				xmlRo.SetAttribute("status",status);
 				xmlRo.SetAttribute("changedBy",userId);
 				xmlRoots.AppendChild(xmlRo);
