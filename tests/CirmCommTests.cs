@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using com.zenlario.cirm;
 using Xunit;
@@ -149,6 +150,23 @@ public class CirmCommTests : IDisposable
 			(string)cirm.Server.Stored[3].Attribute("itemDefectName"), (string)cirm.Server.Stored[4].Attribute("scrapRatio"),
 			(string)cirm.Server.Stored[6].Attribute("active"), (string)cirm.Server.Stored[8].Attribute("previousState") });
 		Assert.Equal(now.ToString("yyyy-MM-ddTHH:mm:ss.fffzzz"), (string)cirm.Server.Stored[0].Attribute("dateTime"));
+	}
+
+	[Fact]
+	public void Counts_and_the_scrap_ratio_keep_the_decimal_point_under_a_comma_culture()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Assert.Equal(2, SignedIn().GetFoldJobs("F-1002").Single().quantity);
+			comm.SendMaterialConsumed(DateTime.Now, "W-1001", "M-AL07", "Aluminium", "7.5", 0.25);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
+		Assert.Equal("0.25", (string)cirm.Server.Stored.Single().Attribute("scrapRatio"));
 	}
 
 	[Fact]

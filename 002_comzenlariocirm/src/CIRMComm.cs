@@ -124,9 +124,9 @@ namespace com.zenlario.cirm
                 CutJob cutJob = new CutJob();
                 // Count fields go through double first so that values such as "3.0" are accepted.
                 // Convert.ToInt32 rounds half to even, so "2.5" becomes 2 and "3.5" becomes 4.
-                // Both conversions use the current culture. A missing attribute becomes 0, and a
-                // present but unparsable one throws.
-                if (cutJobsE.ElementAt(i).Attribute("bends") == null) { cutJob.bends = 0; } else { cutJob.bends = Convert.ToInt32(Convert.ToDouble(cutJobsE.ElementAt(i).Attribute("bends").Value)); }
+                // The double is parsed with en-US rules, as the measurements are. A missing attribute
+                // becomes 0, and a present but unparsable one throws.
+                if (cutJobsE.ElementAt(i).Attribute("bends") == null) { cutJob.bends = 0; } else { cutJob.bends = Convert.ToInt32(Convert.ToDouble(cutJobsE.ElementAt(i).Attribute("bends").Value, new CultureInfo("en-US").NumberFormat)); }
                 // Missing text attributes become the empty string, never null. Callers cannot tell
                 // a missing attribute from an empty one.
                 if (cutJobsE.ElementAt(i).Attribute("coatingName") == null) { cutJob.coatingName = ""; } else { cutJob.coatingName = cutJobsE.ElementAt(i).Attribute("coatingName").Value; }
@@ -138,7 +138,7 @@ namespace com.zenlario.cirm
                 if (cutJobsE.ElementAt(i).Attribute("finishSideUp") == null) { cutJob.finishSideUp = ""; } else { cutJob.finishSideUp = cutJobsE.ElementAt(i).Attribute("finishSideUp").Value; }
                 if (cutJobsE.ElementAt(i).Attribute("gauge") == null) { cutJob.gauge = ""; } else { cutJob.gauge = cutJobsE.ElementAt(i).Attribute("gauge").Value; }
                 if (cutJobsE.ElementAt(i).Attribute("hardnessName") == null) { cutJob.hardnessName = ""; } else { cutJob.hardnessName = cutJobsE.ElementAt(i).Attribute("hardnessName").Value; }
-                if (cutJobsE.ElementAt(i).Attribute("hems") == null) { cutJob.hems = 0; } else { cutJob.hems = Convert.ToInt32(Convert.ToDouble(cutJobsE.ElementAt(i).Attribute("hems").Value)); }
+                if (cutJobsE.ElementAt(i).Attribute("hems") == null) { cutJob.hems = 0; } else { cutJob.hems = Convert.ToInt32(Convert.ToDouble(cutJobsE.ElementAt(i).Attribute("hems").Value, new CultureInfo("en-US").NumberFormat)); }
                 if (cutJobsE.ElementAt(i).Attribute("jobId") == null) { cutJob.jobId = ""; } else { cutJob.jobId = cutJobsE.ElementAt(i).Attribute("jobId").Value; }
                 if (cutJobsE.ElementAt(i).Attribute("jobName") == null) { cutJob.jobName = ""; } else { cutJob.jobName = cutJobsE.ElementAt(i).Attribute("jobName").Value; }
                 if (cutJobsE.ElementAt(i).Attribute("label") == null) { cutJob.label = ""; } else { cutJob.label = cutJobsE.ElementAt(i).Attribute("label").Value; }
@@ -150,7 +150,7 @@ namespace com.zenlario.cirm
                 if (cutJobsE.ElementAt(i).Attribute("preHemmed") == null) { cutJob.preHemmed = ""; } else { cutJob.preHemmed = cutJobsE.ElementAt(i).Attribute("preHemmed").Value; }
                 if (cutJobsE.ElementAt(i).Attribute("profileId") == null) { cutJob.profileId = ""; } else { cutJob.profileId = cutJobsE.ElementAt(i).Attribute("profileId").Value; }
                 if (cutJobsE.ElementAt(i).Attribute("profileName") == null) { cutJob.profileName = ""; } else { cutJob.profileName = cutJobsE.ElementAt(i).Attribute("profileName").Value; }
-                if (cutJobsE.ElementAt(i).Attribute("quantity") == null) { cutJob.quantity = 0; } else { cutJob.quantity = Convert.ToInt32(Convert.ToDouble(cutJobsE.ElementAt(i).Attribute("quantity").Value)); }
+                if (cutJobsE.ElementAt(i).Attribute("quantity") == null) { cutJob.quantity = 0; } else { cutJob.quantity = Convert.ToInt32(Convert.ToDouble(cutJobsE.ElementAt(i).Attribute("quantity").Value, new CultureInfo("en-US").NumberFormat)); }
                 if (cutJobsE.ElementAt(i).Attribute("scrap") == null) { cutJob.scrap = ""; } else { cutJob.scrap = cutJobsE.ElementAt(i).Attribute("scrap").Value; }
                 if (cutJobsE.ElementAt(i).Attribute("thickness") == null) { cutJob.thickness = 0; } else { cutJob.thickness = double.Parse(cutJobsE.ElementAt(i).Attribute("thickness").Value, new CultureInfo("en-US").NumberFormat); }
                 if (cutJobsE.ElementAt(i).Attribute("width") == null) { cutJob.width = 0; } else { cutJob.width = double.Parse(cutJobsE.ElementAt(i).Attribute("width").Value, new CultureInfo("en-US").NumberFormat); }
@@ -199,14 +199,14 @@ namespace com.zenlario.cirm
             for (int i = 0; i < foldJobsE.Count(); i++)
             {
                 FoldJob foldJob = new FoldJob();
-                if (foldJobsE.ElementAt(i).Attribute("bends") == null) { foldJob.bends = 0; } else { foldJob.bends = Convert.ToInt32(Convert.ToDouble(foldJobsE.ElementAt(i).Attribute("bends").Value)); }
+                if (foldJobsE.ElementAt(i).Attribute("bends") == null) { foldJob.bends = 0; } else { foldJob.bends = Convert.ToInt32(Convert.ToDouble(foldJobsE.ElementAt(i).Attribute("bends").Value, new CultureInfo("en-US").NumberFormat)); }
                 if (foldJobsE.ElementAt(i).Attribute("coatingName") == null) { foldJob.coatingName = ""; } else { foldJob.coatingName = foldJobsE.ElementAt(i).Attribute("coatingName").Value; }
                 if (foldJobsE.ElementAt(i).Attribute("colorName") == null) { foldJob.colorName = ""; } else { foldJob.colorName = foldJobsE.ElementAt(i).Attribute("colorName").Value; }
                 if (foldJobsE.ElementAt(i).Attribute("finishName") == null) { foldJob.finishName = ""; } else { foldJob.finishName = foldJobsE.ElementAt(i).Attribute("finishName").Value; }
                 if (foldJobsE.ElementAt(i).Attribute("finishSideUp") == null) { foldJob.finishSideUp = ""; } else { foldJob.finishSideUp = foldJobsE.ElementAt(i).Attribute("finishSideUp").Value; }
                 if (foldJobsE.ElementAt(i).Attribute("gauge") == null) { foldJob.gauge = ""; } else { foldJob.gauge = foldJobsE.ElementAt(i).Attribute("gauge").Value; }
                 if (foldJobsE.ElementAt(i).Attribute("hardnessName") == null) { foldJob.hardnessName = ""; } else { foldJob.hardnessName = foldJobsE.ElementAt(i).Attribute("hardnessName").Value; }
-                if (foldJobsE.ElementAt(i).Attribute("hems") == null) { foldJob.hems = 0; } else { foldJob.hems = Convert.ToInt32(Convert.ToDouble(foldJobsE.ElementAt(i).Attribute("hems").Value)); }
+                if (foldJobsE.ElementAt(i).Attribute("hems") == null) { foldJob.hems = 0; } else { foldJob.hems = Convert.ToInt32(Convert.ToDouble(foldJobsE.ElementAt(i).Attribute("hems").Value, new CultureInfo("en-US").NumberFormat)); }
                 if (foldJobsE.ElementAt(i).Attribute("jobId") == null) { foldJob.jobId = ""; } else { foldJob.jobId = foldJobsE.ElementAt(i).Attribute("jobId").Value; }
                 if (foldJobsE.ElementAt(i).Attribute("jobName") == null) { foldJob.jobName = ""; } else { foldJob.jobName = foldJobsE.ElementAt(i).Attribute("jobName").Value; }
                 if (foldJobsE.ElementAt(i).Attribute("label") == null) { foldJob.label = ""; } else { foldJob.label = foldJobsE.ElementAt(i).Attribute("label").Value; }
@@ -218,7 +218,7 @@ namespace com.zenlario.cirm
                 if (foldJobsE.ElementAt(i).Attribute("preHemmed") == null) { foldJob.preHemmed = ""; } else { foldJob.preHemmed = foldJobsE.ElementAt(i).Attribute("preHemmed").Value; }
                 if (foldJobsE.ElementAt(i).Attribute("profileId") == null) { foldJob.profileId = ""; } else { foldJob.profileId = foldJobsE.ElementAt(i).Attribute("profileId").Value; }
                 if (foldJobsE.ElementAt(i).Attribute("profileName") == null) { foldJob.profileName = ""; } else { foldJob.profileName = foldJobsE.ElementAt(i).Attribute("profileName").Value; }
-                if (foldJobsE.ElementAt(i).Attribute("quantity") == null) { foldJob.quantity = 0; } else { foldJob.quantity = Convert.ToInt32(Convert.ToDouble(foldJobsE.ElementAt(i).Attribute("quantity").Value)); }
+                if (foldJobsE.ElementAt(i).Attribute("quantity") == null) { foldJob.quantity = 0; } else { foldJob.quantity = Convert.ToInt32(Convert.ToDouble(foldJobsE.ElementAt(i).Attribute("quantity").Value, new CultureInfo("en-US").NumberFormat)); }
                 if (foldJobsE.ElementAt(i).Attribute("thickness") == null) { foldJob.thickness = 0; } else { foldJob.thickness = double.Parse(foldJobsE.ElementAt(i).Attribute("thickness").Value, new CultureInfo("en-US").NumberFormat); }
                 if (foldJobsE.ElementAt(i).Attribute("width") == null) { foldJob.width = 0; } else { foldJob.width = double.Parse(foldJobsE.ElementAt(i).Attribute("width").Value, new CultureInfo("en-US").NumberFormat); }
                 if (foldJobsE.ElementAt(i).Attribute("workId") == null) { foldJob.workId = ""; } else { foldJob.workId = foldJobsE.ElementAt(i).Attribute("workId").Value; }
@@ -285,9 +285,9 @@ namespace com.zenlario.cirm
             for (int i = 0; i < profilesE.Count(); i++)
             {
                 Profile profile = new Profile();
-                if (profilesE.ElementAt(i).Attribute("bends") == null) { profile.bends = 0; } else { profile.bends = Convert.ToInt32(Convert.ToDouble(profilesE.ElementAt(i).Attribute("bends").Value)); }
+                if (profilesE.ElementAt(i).Attribute("bends") == null) { profile.bends = 0; } else { profile.bends = Convert.ToInt32(Convert.ToDouble(profilesE.ElementAt(i).Attribute("bends").Value, new CultureInfo("en-US").NumberFormat)); }
                 if (profilesE.ElementAt(i).Attribute("finishSideUp") == null) { profile.finishSideUp = ""; } else { profile.finishSideUp = profilesE.ElementAt(i).Attribute("finishSideUp").Value; }
-                if (profilesE.ElementAt(i).Attribute("hems") == null) { profile.hems = 0; } else { profile.hems = Convert.ToInt32(Convert.ToDouble(profilesE.ElementAt(i).Attribute("hems").Value)); }
+                if (profilesE.ElementAt(i).Attribute("hems") == null) { profile.hems = 0; } else { profile.hems = Convert.ToInt32(Convert.ToDouble(profilesE.ElementAt(i).Attribute("hems").Value, new CultureInfo("en-US").NumberFormat)); }
                 if (profilesE.ElementAt(i).Attribute("preHemmed") == null) { profile.preHemmed = ""; } else { profile.preHemmed = profilesE.ElementAt(i).Attribute("preHemmed").Value; }
                 if (profilesE.ElementAt(i).Attribute("profileId") == null) { profile.profileId = ""; } else { profile.profileId = profilesE.ElementAt(i).Attribute("profileId").Value; }
                 if (profilesE.ElementAt(i).Attribute("profileName") == null) { profile.profileName = ""; } else { profile.profileName = profilesE.ElementAt(i).Attribute("profileName").Value; }
@@ -359,7 +359,7 @@ namespace com.zenlario.cirm
             for (int i = 0; i < rollJobsE.Count(); i++)
             {
                 RollJob rollJob = new RollJob();
-                if (rollJobsE.ElementAt(i).Attribute("bends") == null) { rollJob.bends = 0; } else { rollJob.bends = Convert.ToInt32(Convert.ToDouble(rollJobsE.ElementAt(i).Attribute("bends").Value)); }
+                if (rollJobsE.ElementAt(i).Attribute("bends") == null) { rollJob.bends = 0; } else { rollJob.bends = Convert.ToInt32(Convert.ToDouble(rollJobsE.ElementAt(i).Attribute("bends").Value, new CultureInfo("en-US").NumberFormat)); }
                 if (rollJobsE.ElementAt(i).Attribute("bundleId") == null) { rollJob.bundleId = ""; } else { rollJob.bundleId = rollJobsE.ElementAt(i).Attribute("bundleId").Value; }
                 if (rollJobsE.ElementAt(i).Attribute("bundleLabel") == null) { rollJob.bundleLabel = ""; } else { rollJob.bundleLabel = rollJobsE.ElementAt(i).Attribute("bundleLabel").Value; }
                 if (rollJobsE.ElementAt(i).Attribute("bundleName") == null) { rollJob.bundleName = ""; } else { rollJob.bundleName = rollJobsE.ElementAt(i).Attribute("bundleName").Value; }
@@ -369,7 +369,7 @@ namespace com.zenlario.cirm
                 if (rollJobsE.ElementAt(i).Attribute("finishSideUp") == null) { rollJob.finishSideUp = ""; } else { rollJob.finishSideUp = rollJobsE.ElementAt(i).Attribute("finishSideUp").Value; }
                 if (rollJobsE.ElementAt(i).Attribute("gauge") == null) { rollJob.gauge = ""; } else { rollJob.gauge = rollJobsE.ElementAt(i).Attribute("gauge").Value; }
                 if (rollJobsE.ElementAt(i).Attribute("hardnessName") == null) { rollJob.hardnessName = ""; } else { rollJob.hardnessName = rollJobsE.ElementAt(i).Attribute("hardnessName").Value; }
-                if (rollJobsE.ElementAt(i).Attribute("hems") == null) { rollJob.hems = 0; } else { rollJob.hems = Convert.ToInt32(Convert.ToDouble(rollJobsE.ElementAt(i).Attribute("hems").Value)); }
+                if (rollJobsE.ElementAt(i).Attribute("hems") == null) { rollJob.hems = 0; } else { rollJob.hems = Convert.ToInt32(Convert.ToDouble(rollJobsE.ElementAt(i).Attribute("hems").Value, new CultureInfo("en-US").NumberFormat)); }
                 if (rollJobsE.ElementAt(i).Attribute("jobId") == null) { rollJob.jobId = ""; } else { rollJob.jobId = rollJobsE.ElementAt(i).Attribute("jobId").Value; }
                 if (rollJobsE.ElementAt(i).Attribute("jobName") == null) { rollJob.jobName = ""; } else { rollJob.jobName = rollJobsE.ElementAt(i).Attribute("jobName").Value; }
                 if (rollJobsE.ElementAt(i).Attribute("label") == null) { rollJob.label = ""; } else { rollJob.label = rollJobsE.ElementAt(i).Attribute("label").Value; }
@@ -382,7 +382,7 @@ namespace com.zenlario.cirm
                 if (rollJobsE.ElementAt(i).Attribute("preHemmed") == null) { rollJob.preHemmed = ""; } else { rollJob.preHemmed = rollJobsE.ElementAt(i).Attribute("preHemmed").Value; }
                 if (rollJobsE.ElementAt(i).Attribute("profileId") == null) { rollJob.profileId = ""; } else { rollJob.profileId = rollJobsE.ElementAt(i).Attribute("profileId").Value; }
                 if (rollJobsE.ElementAt(i).Attribute("profileName") == null) { rollJob.profileName = ""; } else { rollJob.profileName = rollJobsE.ElementAt(i).Attribute("profileName").Value; }
-                if (rollJobsE.ElementAt(i).Attribute("quantity") == null) { rollJob.quantity = 0; } else { rollJob.quantity = Convert.ToInt32(Convert.ToDouble(rollJobsE.ElementAt(i).Attribute("quantity").Value)); }
+                if (rollJobsE.ElementAt(i).Attribute("quantity") == null) { rollJob.quantity = 0; } else { rollJob.quantity = Convert.ToInt32(Convert.ToDouble(rollJobsE.ElementAt(i).Attribute("quantity").Value, new CultureInfo("en-US").NumberFormat)); }
                 if (rollJobsE.ElementAt(i).Attribute("thickness") == null) { rollJob.thickness = 0; } else { rollJob.thickness = double.Parse(rollJobsE.ElementAt(i).Attribute("thickness").Value, new CultureInfo("en-US").NumberFormat); }
                 if (rollJobsE.ElementAt(i).Attribute("width") == null) { rollJob.width = 0; } else { rollJob.width = double.Parse(rollJobsE.ElementAt(i).Attribute("width").Value, new CultureInfo("en-US").NumberFormat); }
                 if (rollJobsE.ElementAt(i).Attribute("workId") == null) { rollJob.workId = ""; } else { rollJob.workId = rollJobsE.ElementAt(i).Attribute("workId").Value; }
@@ -445,7 +445,7 @@ namespace com.zenlario.cirm
                 if (shearJobsE.ElementAt(i).Attribute("materialName") == null) { shearJob.materialName = ""; } else { shearJob.materialName = shearJobsE.ElementAt(i).Attribute("materialName").Value; }
                 if (shearJobsE.ElementAt(i).Attribute("metalName") == null) { shearJob.metalName = ""; } else { shearJob.metalName = shearJobsE.ElementAt(i).Attribute("metalName").Value; }
                 if (shearJobsE.ElementAt(i).Attribute("patternId") == null) { shearJob.patternId = ""; } else { shearJob.patternId = shearJobsE.ElementAt(i).Attribute("patternId").Value; }
-                if (shearJobsE.ElementAt(i).Attribute("quantity") == null) { shearJob.quantity = 0; } else { shearJob.quantity = Convert.ToInt32(Convert.ToDouble(shearJobsE.ElementAt(i).Attribute("quantity").Value)); }
+                if (shearJobsE.ElementAt(i).Attribute("quantity") == null) { shearJob.quantity = 0; } else { shearJob.quantity = Convert.ToInt32(Convert.ToDouble(shearJobsE.ElementAt(i).Attribute("quantity").Value, new CultureInfo("en-US").NumberFormat)); }
                 if (shearJobsE.ElementAt(i).Attribute("thickness") == null) { shearJob.thickness = 0; } else { shearJob.thickness = double.Parse(shearJobsE.ElementAt(i).Attribute("thickness").Value, new CultureInfo("en-US").NumberFormat); }
                 if (shearJobsE.ElementAt(i).Attribute("width") == null) { shearJob.width = 0; } else { shearJob.width = double.Parse(shearJobsE.ElementAt(i).Attribute("width").Value, new CultureInfo("en-US").NumberFormat); }
                 if (shearJobsE.ElementAt(i).Attribute("workId") == null) { shearJob.workId = ""; } else { shearJob.workId = shearJobsE.ElementAt(i).Attribute("workId").Value; }
@@ -533,7 +533,7 @@ namespace com.zenlario.cirm
                 if (slitJobsE.ElementAt(i).Attribute("materialName") == null) { slitJob.materialName = ""; } else { slitJob.materialName = slitJobsE.ElementAt(i).Attribute("materialName").Value; }
                 if (slitJobsE.ElementAt(i).Attribute("metalName") == null) { slitJob.metalName = ""; } else { slitJob.metalName = slitJobsE.ElementAt(i).Attribute("metalName").Value; }
                 if (slitJobsE.ElementAt(i).Attribute("patternId") == null) { slitJob.patternId = ""; } else { slitJob.patternId = slitJobsE.ElementAt(i).Attribute("patternId").Value; }
-                if (slitJobsE.ElementAt(i).Attribute("quantity") == null) { slitJob.quantity = 0; } else { slitJob.quantity = Convert.ToInt32(Convert.ToDouble(slitJobsE.ElementAt(i).Attribute("quantity").Value)); }
+                if (slitJobsE.ElementAt(i).Attribute("quantity") == null) { slitJob.quantity = 0; } else { slitJob.quantity = Convert.ToInt32(Convert.ToDouble(slitJobsE.ElementAt(i).Attribute("quantity").Value, new CultureInfo("en-US").NumberFormat)); }
                 if (slitJobsE.ElementAt(i).Attribute("thickness") == null) { slitJob.thickness = 0; } else { slitJob.thickness = double.Parse(slitJobsE.ElementAt(i).Attribute("thickness").Value, new CultureInfo("en-US").NumberFormat); }
                 if (slitJobsE.ElementAt(i).Attribute("width") == null) { slitJob.width = 0; } else { slitJob.width = double.Parse(slitJobsE.ElementAt(i).Attribute("width").Value, new CultureInfo("en-US").NumberFormat); }
                 if (slitJobsE.ElementAt(i).Attribute("workId") == null) { slitJob.workId = ""; } else { slitJob.workId = slitJobsE.ElementAt(i).Attribute("workId").Value; }
@@ -604,14 +604,14 @@ namespace com.zenlario.cirm
             for (int i = 0; i < trimFormJobsE.Count(); i++)
             {
                 TrimFormJob trimFormJob = new TrimFormJob();
-                if (trimFormJobsE.ElementAt(i).Attribute("bends") == null) { trimFormJob.bends = 0; } else { trimFormJob.bends = Convert.ToInt32(Convert.ToDouble(trimFormJobsE.ElementAt(i).Attribute("bends").Value)); }
+                if (trimFormJobsE.ElementAt(i).Attribute("bends") == null) { trimFormJob.bends = 0; } else { trimFormJob.bends = Convert.ToInt32(Convert.ToDouble(trimFormJobsE.ElementAt(i).Attribute("bends").Value, new CultureInfo("en-US").NumberFormat)); }
                 if (trimFormJobsE.ElementAt(i).Attribute("coatingName") == null) { trimFormJob.coatingName = ""; } else { trimFormJob.coatingName = trimFormJobsE.ElementAt(i).Attribute("coatingName").Value; }
                 if (trimFormJobsE.ElementAt(i).Attribute("colorName") == null) { trimFormJob.colorName = ""; } else { trimFormJob.colorName = trimFormJobsE.ElementAt(i).Attribute("colorName").Value; }
                 if (trimFormJobsE.ElementAt(i).Attribute("finishName") == null) { trimFormJob.finishName = ""; } else { trimFormJob.finishName = trimFormJobsE.ElementAt(i).Attribute("finishName").Value; }
                 if (trimFormJobsE.ElementAt(i).Attribute("finishSideUp") == null) { trimFormJob.finishSideUp = ""; } else { trimFormJob.finishSideUp = trimFormJobsE.ElementAt(i).Attribute("finishSideUp").Value; }
                 if (trimFormJobsE.ElementAt(i).Attribute("gauge") == null) { trimFormJob.gauge = ""; } else { trimFormJob.gauge = trimFormJobsE.ElementAt(i).Attribute("gauge").Value; }
                 if (trimFormJobsE.ElementAt(i).Attribute("hardnessName") == null) { trimFormJob.hardnessName = ""; } else { trimFormJob.hardnessName = trimFormJobsE.ElementAt(i).Attribute("hardnessName").Value; }
-                if (trimFormJobsE.ElementAt(i).Attribute("hems") == null) { trimFormJob.hems = 0; } else { trimFormJob.hems = Convert.ToInt32(Convert.ToDouble(trimFormJobsE.ElementAt(i).Attribute("hems").Value)); }
+                if (trimFormJobsE.ElementAt(i).Attribute("hems") == null) { trimFormJob.hems = 0; } else { trimFormJob.hems = Convert.ToInt32(Convert.ToDouble(trimFormJobsE.ElementAt(i).Attribute("hems").Value, new CultureInfo("en-US").NumberFormat)); }
                 if (trimFormJobsE.ElementAt(i).Attribute("jobId") == null) { trimFormJob.jobId = ""; } else { trimFormJob.jobId = trimFormJobsE.ElementAt(i).Attribute("jobId").Value; }
                 if (trimFormJobsE.ElementAt(i).Attribute("jobName") == null) { trimFormJob.jobName = ""; } else { trimFormJob.jobName = trimFormJobsE.ElementAt(i).Attribute("jobName").Value; }
                 if (trimFormJobsE.ElementAt(i).Attribute("label") == null) { trimFormJob.label = ""; } else { trimFormJob.label = trimFormJobsE.ElementAt(i).Attribute("label").Value; }
@@ -623,7 +623,7 @@ namespace com.zenlario.cirm
                 if (trimFormJobsE.ElementAt(i).Attribute("preHemmed") == null) { trimFormJob.preHemmed = ""; } else { trimFormJob.preHemmed = trimFormJobsE.ElementAt(i).Attribute("preHemmed").Value; }
                 if (trimFormJobsE.ElementAt(i).Attribute("profileId") == null) { trimFormJob.profileId = ""; } else { trimFormJob.profileId = trimFormJobsE.ElementAt(i).Attribute("profileId").Value; }
                 if (trimFormJobsE.ElementAt(i).Attribute("profileName") == null) { trimFormJob.profileName = ""; } else { trimFormJob.profileName = trimFormJobsE.ElementAt(i).Attribute("profileName").Value; }
-                if (trimFormJobsE.ElementAt(i).Attribute("quantity") == null) { trimFormJob.quantity = 0; } else { trimFormJob.quantity = Convert.ToInt32(Convert.ToDouble(trimFormJobsE.ElementAt(i).Attribute("quantity").Value)); }
+                if (trimFormJobsE.ElementAt(i).Attribute("quantity") == null) { trimFormJob.quantity = 0; } else { trimFormJob.quantity = Convert.ToInt32(Convert.ToDouble(trimFormJobsE.ElementAt(i).Attribute("quantity").Value, new CultureInfo("en-US").NumberFormat)); }
                 if (trimFormJobsE.ElementAt(i).Attribute("thickness") == null) { trimFormJob.thickness = 0; } else { trimFormJob.thickness = double.Parse(trimFormJobsE.ElementAt(i).Attribute("thickness").Value, new CultureInfo("en-US").NumberFormat); }
                 if (trimFormJobsE.ElementAt(i).Attribute("width") == null) { trimFormJob.width = 0; } else { trimFormJob.width = double.Parse(trimFormJobsE.ElementAt(i).Attribute("width").Value, new CultureInfo("en-US").NumberFormat); }
                 if (trimFormJobsE.ElementAt(i).Attribute("workId") == null) { trimFormJob.workId = ""; } else { trimFormJob.workId = trimFormJobsE.ElementAt(i).Attribute("workId").Value; }
@@ -721,7 +721,7 @@ namespace com.zenlario.cirm
                         new XAttribute("materialConsumedId", materialConsumedId),
                         new XAttribute("materialConsumedName", materialConsumedName),
                         new XAttribute("quantity", quantity),
-                        new XAttribute("scrapRatio", Convert.ToString(scrapRatio)),
+                        new XAttribute("scrapRatio", Convert.ToString(scrapRatio, new CultureInfo("en-US").NumberFormat)),
                         new XAttribute("stationId", stationId))));
             XDocument response = Post("/MaterialsConsumedStore", xdoc.ToString());
             CheckResponse(response);
