@@ -19,7 +19,7 @@ public class CopraCirmTests : IDisposable
 
 	bool closed;
 
-	/// <summary>Closes as the host does, once: a second Close finds the offline feedback file closed and says so in a message box.</summary>
+	/// <summary>Closes as the host does, once; Dispose closes what a test left open.</summary>
 	bool Close()
 	{
 		closed = true;
@@ -70,6 +70,22 @@ public class CopraCirmTests : IDisposable
 		string file = Directory.GetFiles(feedback).Single();
 		Assert.Matches(@"^\d{4}-\d\d-\d\d-\d\d-\d\d_feedback\.xml$", Path.GetFileName(file));
 		Assert.EndsWith("<COPRA_CB2D_XMLFeedback />", File.ReadAllText(file));
+	}
+
+	[Fact]
+	public void Close_completes_the_feedback_file_after_a_second_Init_and_a_switch_online()
+	{
+		cirm.Config("bend1-pw", false, feedback);
+		List<string> captions;
+
+		Assert.True(copra.Init());
+		Assert.True(Dialogs.Answer(() => copra.Init(), out captions, Dialogs.Close));
+		Assert.Empty(captions);
+		Assert.True(Dialogs.Answer(() => copra.Credentials(), out captions, Dialogs.Ok));
+		Assert.True(copra.IsOnline());
+		Assert.True(Close());
+
+		Assert.All(Directory.GetFiles(feedback), file => Assert.EndsWith("<COPRA_CB2D_XMLFeedback />", File.ReadAllText(file)));
 	}
 
 	[Fact]

@@ -138,11 +138,12 @@ namespace CopraCIRMLib
 		private bool _close()
 		{
 			//Close XML file
-			if (CirmUtil.online==false)
+			if (writer!=null)
 			{
-				// Only offline mode opened the feedback file, so only offline mode closes it. The
-				// static writer is passed in explicitly.
+				// Offline mode opened the feedback file; it is closed even when Credentials has
+				// switched online since. The static writer is passed in explicitly.
 				closeXMLfile(writer);
+				writer = null;
 			}
 
 			//Close Logfile
@@ -608,8 +609,11 @@ namespace CopraCIRMLib
             {
                 //writing the XML-file
                 System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();
-                // The path is built with a backslash, so filesDirectory is expected without a
-                // trailing separator.
+                // A feedback file that an earlier Init opened is completed and let go first. The
+                // path is built with a backslash, so filesDirectory is expected without a trailing
+                // separator.
+                closeXMLfile(writer);
+                writer = null;
                 writer = new XmlTextWriter(filesDirectory + "\\" + sendFileName, encoding);
                 writer.Formatting = Formatting.Indented;
                 writer.Indentation = 4;
@@ -637,8 +641,8 @@ namespace CopraCIRMLib
 		{
 			try
 			{
-                // writer is null when the offline file was never opened or its opening threw; in
-                // that case there is nothing to close.
+                // writer is null when the offline file was never opened, its opening threw or it
+                // was closed; in that case there is nothing to close.
                 if (writer == null)
 				{
 					return;
