@@ -259,18 +259,18 @@ public class CopraCirmTests : IDisposable
 		Assert.Equal("-1", CopraCirmInterface.CheckResult("<Response code=\"ERROR\"/>"));
 		Assert.Equal("-2", CopraCirmInterface.CheckResult("<Reply><Response code=\"ERROR\"/><Response message=\"m\" code=\"NO DATA\"/></Reply>"));
 		Assert.Equal("0", CopraCirmInterface.CheckResult("<Response code=\"LATER\"/>"));
-		Assert.Equal("-1", CopraCirmInterface.CheckResult("Error: service down"));
+		Assert.Equal("-3", CopraCirmInterface.CheckResult("Error: service down"));
 		Assert.Equal("<Response code=\"LATER\" />", File.ReadAllText("CIRM/log/DebugHtmlResponse.xml"));
 	}
 
 	[Fact]
-	public void FileDateTime_gives_month_day_twelve_hour_minute_and_second()
+	public void FileDateTime_gives_month_day_hour_minute_and_second()
 	{
 		DateTime before = DateTime.Now;
 		string text = CopraCirmInterface.FileDateTime();
 		DateTime after = DateTime.Now;
 
-		Assert.Contains(text, new[] { before.ToString("MMddhhmmss"), after.ToString("MMddhhmmss") });
+		Assert.Contains(text, new[] { before.ToString("MMddHHmmss"), after.ToString("MMddHHmmss") });
 	}
 
 	[Fact]

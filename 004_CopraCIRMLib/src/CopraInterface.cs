@@ -677,6 +677,9 @@ namespace CopraCIRMLib
 			string responsecode = "0";
 			try
 			{
+				// A reply beginning with "Error" is plain text, not XML, so it returns "-3"
+				// before it is parsed.
+				if(xmlin.StartsWith("Error"))	{ return "-3";}
 				xmlDoc.LoadXml(xmlin);
 				// In debug mode every response overwrites the same fixed file. If the log folder
 				// is missing, this raises DirectoryNotFoundException and the method returns "-1".
@@ -714,10 +717,6 @@ namespace CopraCIRMLib
 			if(result.Equals("NO ERROR"))	{ responsecode = "0"; }
 			if(result.Equals("ERROR"))		{ responsecode = "-1"; }
 			if(result.Equals("NO DATA"))	{ responsecode = "-2"; }
-			
-			// This check runs after the mapping, so a reply beginning with "Error" returns "-3"
-			// whatever code was found.
-			if(xmlin.StartsWith("Error"))	{ return "-3";}
 
 			return responsecode;
 		}
@@ -765,10 +764,9 @@ namespace CopraCIRMLib
 			try
 			{
 				dt = DateTime.Now;
-				// Gives month, day, 12-hour hour, minute and second with no separators. For
-				// example, month 3, day 7 at 14:05:09 gives "0307020509". Morning and afternoon
-				// produce the same hour digits.
-				date = dt.ToString("MM") + dt.ToString("dd") + dt.ToString("hh") + dt.ToString("mm") + dt.ToString("ss");
+				// Gives month, day, 24-hour hour, minute and second with no separators. For
+				// example, month 3, day 7 at 14:05:09 gives "0307140509".
+				date = dt.ToString("MM") + dt.ToString("dd") + dt.ToString("HH") + dt.ToString("mm") + dt.ToString("ss");
 				return date;
 			}
 			catch
