@@ -288,6 +288,14 @@ internal unsafe partial class Module1
 
                 return false;
             }
+            finally
+            {
+                // Disposing the mail also disposes its attachment, which lets go of the attached file.
+                if (mail != null)
+                    mail.Dispose();
+                if (SmtpServer != null)
+                    SmtpServer.Dispose();
+            }
 
             return true;
         }
@@ -460,7 +468,7 @@ internal unsafe partial class Module1
 
                     if ((*size) > 255)
                     {
-                        throw new Exception("Too many elements from XML(>256)!");
+                        throw new Exception("Too many elements from XML(>255)!");
                     }
                 }
 
