@@ -39,12 +39,11 @@ internal unsafe partial class Module1
 
         internal static unsafe bool CB2DCirmAuthenticate(sbyte* password)
         {
-            string str = null;
+            string passwordStr = null;
             CopraCirmInterface CIRM = null;
-            str = null;
             CIRM = new CopraCirmInterface();
-            str = new string(password);
-            return CIRM.Authenticate(str);
+            passwordStr = new string(password);
+            return CIRM.Authenticate(passwordStr);
         }
 
         internal static bool CB2DCirmCredentialsDlg()
@@ -71,19 +70,19 @@ internal unsafe partial class Module1
             startDateTimeStr = new string(startDateTime);
             endDateTimeStr = new string(endDateTime);
             CopraCirmInterface CIRM = new CopraCirmInterface();
-            int ret2 = CIRM.JobLoadsList
+            int jobCount = CIRM.JobLoadsList
                 (
                     startDateTimeStr, endDateTimeStr,
                     out jobId, out order, out quantity, out pno, out partName,
                     out thickness, out lengthYSize, out widthXSize, out unit
                 );
-            if (ret2 > *anz)
+            if (jobCount > *anz)
             {
                 ret = 4;
             }
             else
             {
-                for (int j = 0; j < ret2; j++)
+                for (int j = 0; j < jobCount; j++)
                 {
                     CopyString(jobId[j],        (sbyte*)(foldjobs + j) + 280, 255);
                     CopyString(order[j],        (sbyte*)(foldjobs + j) + 1045, 255);
@@ -95,7 +94,7 @@ internal unsafe partial class Module1
                     *(double*)((byte*)(foldjobs + j) + 264) = thickness[j];
                     *(int*)((byte*)(foldjobs + j) + 1300) = quantity[j];
                 }
-                *anz = ret2;
+                *anz = jobCount;
                 ret = 0;
             }
             return ret;
@@ -104,9 +103,9 @@ internal unsafe partial class Module1
         internal static unsafe int CB2DCirmJobLoads(sbyte* jobId, _FOLDJOB* foldjob)
         {
             int ret = 0;
-            string str = null;
+            string jobIdStr = null;
             CopraCirmInterface CIRM = null;
-            int ret2 = 0;
+            int loadResult = 0;
             double thickness = 0.0;
             double widthXSize = 0.0;
             double lengthYSize = 0.0;
@@ -115,18 +114,18 @@ internal unsafe partial class Module1
             string eorder = null;
             string partName = null;
             string sunit = null;
-            str = new string(jobId);
+            jobIdStr = new string(jobId);
             CIRM = new CopraCirmInterface();
-            ret2 = CIRM.JobLoads(str, out eorder, out quantity, out pno, out partName, out thickness,
+            loadResult = CIRM.JobLoads(jobIdStr, out eorder, out quantity, out pno, out partName, out thickness,
                                  out lengthYSize, out widthXSize,
                                  out sunit);
-            if (ret2 == -1)
+            if (loadResult == -1)
             {
                 ret = 9;
             }
             else
             {
-                CopyString(str, (sbyte*)foldjob + 280, 255);
+                CopyString(jobIdStr, (sbyte*)foldjob + 280, 255);
 
                 CopyString(pno, (sbyte*)foldjob + 535, 255);
                 CopyString(eorder, (sbyte*)foldjob + 1045, 255);
@@ -144,82 +143,78 @@ internal unsafe partial class Module1
         internal static unsafe int CB2DCirmItemStart(sbyte* workId, int quantity)
         {
             CopraCirmInterface CIRM = null;
-            string str = null;
+            string workIdStr = null;
             int ret = 0;
-            str = new string(workId);
+            workIdStr = new string(workId);
             CIRM = new CopraCirmInterface();
-            ret = CIRM.ItemWorkStart(str, quantity);
+            ret = CIRM.ItemWorkStart(workIdStr, quantity);
             return ret;
         }
 
         internal static unsafe int CB2DCirmItemComplete(sbyte* workId, int quantity)
         {
             CopraCirmInterface CIRM = null;
-            string str = null;
+            string workIdStr = null;
             int ret = 0;
-            str = new string(workId);
+            workIdStr = new string(workId);
             CIRM = new CopraCirmInterface();
-            ret = CIRM.ItemWorkComplete(str, quantity);
+            ret = CIRM.ItemWorkComplete(workIdStr, quantity);
             return ret;
         }
 
         internal static unsafe int CB2DCirmItemDefect(sbyte* workId, int quantity, sbyte* defectCode, sbyte* defectId)
         {
-            string str = null;
-            string str2 = null;
-            string str3 = null;
+            string workIdStr = null;
+            string defectCodeStr = null;
+            string defectIdStr = null;
             CopraCirmInterface CIRM = null;
-            str = new string(workId);
-            str2 = new string(defectCode);
-            str3 = new string(defectId);
+            workIdStr = new string(workId);
+            defectCodeStr = new string(defectCode);
+            defectIdStr = new string(defectId);
             CIRM = new CopraCirmInterface();
             int ret = 0;
-            ret = CIRM.ItemDefect(str, quantity, str2, str3);
+            ret = CIRM.ItemDefect(workIdStr, quantity, defectCodeStr, defectIdStr);
             return ret;
         }
 
         internal static unsafe int CB2DCirmItemAbort(sbyte* workId, int quantity)
         {
             CopraCirmInterface CIRM = null;
-            string str = null;
+            string workIdStr = null;
             int ret = 0;
-            str = new string(workId);
+            workIdStr = new string(workId);
             CIRM = new CopraCirmInterface();
-            ret = CIRM.ItemWorkAbort(str, quantity);
+            ret = CIRM.ItemWorkAbort(workIdStr, quantity);
             return ret;
         }
 
         internal static unsafe int CB2DCirmEquipmentAlert(sbyte* type, sbyte* alertId, sbyte* alertCode, int active)
         {
-            bool wert = false;
+            bool isActive = false;
             CopraCirmInterface CIRM = null;
-            string str = null;
-            string str2 = null;
-            string str3 = null;
-            str = null;
-            str2 = null;
-            str3 = null;
-            str = new string(type);
-            str2 = new string(alertId);
-            str3 = new string(alertCode);
-            CIRM = null;
+            string typeStr = null;
+            string alertIdStr = null;
+            string alertCodeStr = null;
+            typeStr = new string(type);
+            alertIdStr = new string(alertId);
+            alertCodeStr = new string(alertCode);
             if (active != 0)
             {
-                wert = true;
+                isActive = true;
             }
             CIRM = new CopraCirmInterface();
-            int ret = CIRM.EquipmentAlert(str, str2, str3, wert);
+            int ret = CIRM.EquipmentAlert(typeStr, alertIdStr, alertCodeStr, isActive);
             return ret;
         }
 
         internal static unsafe int CB2DCirmEquipmentChangeState(sbyte* currentState)
         {
             CopraCirmInterface CIRM = null;
-            string str = null;
+            string currentStateStr = null;
             int ret = 0;
-            str = new string(currentState);
+            currentStateStr = new string(currentState);
             CIRM = new CopraCirmInterface();
-            ret = CIRM.EquipmentChangeState(str);
+            ret = CIRM.EquipmentChangeState(currentStateStr);
             return ret;
         }
 
@@ -230,8 +225,6 @@ internal unsafe partial class Module1
 
         internal static unsafe void FileUtilRelease(FileUtil* instance)
         {
-            {
-            }
         }
 
 
@@ -239,17 +232,16 @@ internal unsafe partial class Module1
         {
             MailMessage mail = null;
             SmtpClient SmtpServer = null;
-            Exception ex = null;
             try
             {
-                string filePath = new string((sbyte*)mailObject + 510);
+                string to = new string((sbyte*)mailObject + 510);
                 string subject = new string((sbyte*)mailObject + 255);
                 string from = new string((sbyte*)mailObject);
                 string server = new string((sbyte*)mailObject + 765);
                 mail = new MailMessage();
                 SmtpServer = new SmtpClient(server);
                 mail.From = new MailAddress(from);
-                mail.To.Add(filePath);
+                mail.To.Add(to);
                 mail.Subject = subject;
                 mail.Body = "Sent from my COPRA® BendingOffice2D with attachment";
                 string mailPath = new string(path);
@@ -273,9 +265,8 @@ internal unsafe partial class Module1
                 MessageBox.Show("Mail was successfully sent to " + text, "Information", MessageBoxButtons.OK,
                                 MessageBoxIcon.Asterisk);
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                ex = ex2;
                 if (ex.InnerException == null)
                 {
                     MessageBox.Show(ex.Message + "\r\n", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -314,7 +305,6 @@ internal unsafe partial class Module1
             Line line = null;
             double last_x = 0.0;
             double last_y = 0.0;
-            int num;
             Sequence = size;
             for (i = 0; i < size; i++)
             {
@@ -325,9 +315,6 @@ internal unsafe partial class Module1
             }
 
             Item[] items = new Item[Sequence];
-            last_x = 0.0;
-            last_y = 0.0;
-            a = 0.0;
             Sequence = 0;
             for (i = 0; i < size; i++)
             {
@@ -359,13 +346,11 @@ internal unsafe partial class Module1
                     last_x = hemObj.x2;
                     last_y = hemObj.y2;
                     hemObj.drawSequence = Sequence;
-                    num = Sequence++;
-                    items.SetValue(hemObj, num);
+                    items.SetValue(hemObj, Sequence++);
                 }
                 else if (p[i].elementType == 3)
                 {
-                    double num2 = p[i].angle / 180.0 * Math.PI;
-                    a += num2;
+                    a += p[i].angle / 180.0 * Math.PI;
                     arcObj = new Arc();
                     arcObj.angle = p[i].angle;
                     arcObj.radius = p[i].radius;
@@ -377,8 +362,7 @@ internal unsafe partial class Module1
                     last_x = arcObj.x2;
                     last_y = arcObj.y2;
                     arcObj.drawSequence = Sequence;
-                    num = Sequence++;
-                    items.SetValue(arcObj, num);
+                    items.SetValue(arcObj, Sequence++);
                     lineObj = new Line();
                     lineObj.angle = 0.0;
                     lineObj.length = p[i].length;
@@ -389,8 +373,7 @@ internal unsafe partial class Module1
                     last_x = lineObj.x2;
                     last_y = lineObj.y2;
                     lineObj.drawSequence = Sequence;
-                    num = Sequence++;
-                    items.SetValue(lineObj, num);
+                    items.SetValue(lineObj, Sequence++);
                 }
 
                 if (a > Math.PI * 2.0)
@@ -401,10 +384,10 @@ internal unsafe partial class Module1
 
             try
             {
-                string filename2 = new string(filename);
+                string filenameStr = new string(filename);
                 string drawing = new string(Drawing);
                 XMLProfile XMLobject = new XMLProfile();
-                XMLobject.Write(filename2, items, thickness, drawing, bends);
+                XMLobject.Write(filenameStr, items, thickness, drawing, bends);
                 return true;
             }
             catch (Exception ex)
@@ -418,7 +401,6 @@ internal unsafe partial class Module1
         internal static unsafe bool ReadGeometry(FileUtil* geomRead, sbyte* XMLGeom, int unit, _profile* p, int* size)
         {
             Item[] items = null;
-            Exception ex = null;
             *size = 0;
             string filename = new string(XMLGeom);
             XMLProfile XMLobject = new XMLProfile();
@@ -426,13 +408,13 @@ internal unsafe partial class Module1
             try
             {
                 XMLobject.Read(filename, ref items);
-                bool flag = false;
+                bool afterArc = false;
                 for (int i = 0; i < items.Length; i++)
                 {
                     if (items[i].GetType() == typeof(Line))
                     {
                         p[*size].length = ((Line)items[i]).length;
-                        if (!flag)
+                        if (!afterArc)
                         {
                             if (*size == 0)
                             {
@@ -447,11 +429,11 @@ internal unsafe partial class Module1
                         }
 
                         (*size)++;
-                        flag = false;
+                        afterArc = false;
                     }
                     else if (items[i].GetType() == typeof(Hem))
                     {
-                        flag = false;
+                        afterArc = false;
                         p[*size].elementType = 2;
                         p[*size].length = ((Hem)items[i]).length;
                         p[*size].angle = ((Hem)items[i]).angle;
@@ -459,7 +441,7 @@ internal unsafe partial class Module1
                     }
                     else if (items[i].GetType() == typeof(Arc))
                     {
-                        flag = true;
+                        afterArc = true;
                         p[*size].elementType = 3;
                         p[*size].radius = ((Arc)items[i]).radius;
                         p[*size].angle = ((Arc)items[i]).angle;
@@ -483,9 +465,8 @@ internal unsafe partial class Module1
 
                 return true;
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                ex = ex2;
                 MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return false;
             }
