@@ -84,15 +84,15 @@ internal unsafe partial class Module1
             {
                 for (int j = 0; j < jobCount; j++)
                 {
-                    CopyString(jobId[j],        (sbyte*)(foldjobs + j) + 280, 255);
-                    CopyString(order[j],        (sbyte*)(foldjobs + j) + 1045, 255);
-                    CopyString(pno[j],          (sbyte*)(foldjobs + j) + 535, 255);
-                    CopyString(partName[j],     (sbyte*)(foldjobs + j) + 790, 255);
-                    CopyString(unit[j],         (sbyte*)(foldjobs + j), 255);
-                    *(double*)((byte*)(foldjobs + j) + 272) = lengthYSize[j];
-                    *(double*)((byte*)(foldjobs + j) + 256) = widthXSize[j];
-                    *(double*)((byte*)(foldjobs + j) + 264) = thickness[j];
-                    *(int*)((byte*)(foldjobs + j) + 1300) = quantity[j];
+                    CopyString(jobId[j],        foldjobs[j].jobId, 255);
+                    CopyString(order[j],        foldjobs[j].order, 255);
+                    CopyString(pno[j],          foldjobs[j].pno, 255);
+                    CopyString(partName[j],     foldjobs[j].partName, 255);
+                    CopyString(unit[j],         foldjobs[j].unit, 255);
+                    foldjobs[j].lengthYSize = lengthYSize[j];
+                    foldjobs[j].widthXSize = widthXSize[j];
+                    foldjobs[j].thickness = thickness[j];
+                    foldjobs[j].quantity = quantity[j];
                 }
                 *anz = jobCount;
                 ret = 0;
@@ -125,16 +125,16 @@ internal unsafe partial class Module1
             }
             else
             {
-                CopyString(jobIdStr, (sbyte*)foldjob + 280, 255);
+                CopyString(jobIdStr, foldjob->jobId, 255);
 
-                CopyString(pno, (sbyte*)foldjob + 535, 255);
-                CopyString(eorder, (sbyte*)foldjob + 1045, 255);
-                CopyString(partName, (sbyte*)foldjob + 790, 255);
-                CopyString(sunit, (sbyte*)foldjob + 0, 255);
-                *(double*)((byte*)foldjob + 272) = lengthYSize;
-                *(double*)((byte*)foldjob + 256) = widthXSize;
-                *(double*)((byte*)foldjob + 264) = thickness;
-                *(int*)((byte*)foldjob + 1300) = quantity;
+                CopyString(pno, foldjob->pno, 255);
+                CopyString(eorder, foldjob->order, 255);
+                CopyString(partName, foldjob->partName, 255);
+                CopyString(sunit, foldjob->unit, 255);
+                foldjob->lengthYSize = lengthYSize;
+                foldjob->widthXSize = widthXSize;
+                foldjob->thickness = thickness;
+                foldjob->quantity = quantity;
                 ret = 0;
             }
             return ret;
@@ -234,10 +234,10 @@ internal unsafe partial class Module1
             SmtpClient SmtpServer = null;
             try
             {
-                string to = new string((sbyte*)mailObject + 510);
-                string subject = new string((sbyte*)mailObject + 255);
-                string from = new string((sbyte*)mailObject);
-                string server = new string((sbyte*)mailObject + 765);
+                string to = new string(mailObject->to);
+                string subject = new string(mailObject->subject);
+                string from = new string(mailObject->from);
+                string server = new string(mailObject->smtpServer);
                 mail = new MailMessage();
                 SmtpServer = new SmtpClient(server);
                 mail.From = new MailAddress(from);
@@ -247,10 +247,10 @@ internal unsafe partial class Module1
                 string mailPath = new string(path);
                 Attachment attach = new Attachment(mailPath);
                 mail.Attachments.Add(attach);
-                if (*((byte*)mailObject + 1020) != 0)
+                if (mailObject->useAccount != 0)
                 {
-                    string accountName = new string((sbyte*)mailObject + 1021);
-                    string password = new string((sbyte*)mailObject + 1276);
+                    string accountName = new string(mailObject->accountName);
+                    string password = new string(mailObject->password);
                     SmtpServer.Port = 587;
                     SmtpServer.Credentials = new System.Net.NetworkCredential(accountName, password);
                     SmtpServer.EnableSsl = true;

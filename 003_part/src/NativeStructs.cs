@@ -1,8 +1,8 @@
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// One job of the native program's job list, laid out as the native struct: Module1 reads and
-/// writes it by byte offset, and foldjobs + j steps one job.
+/// One job of the native program's job list, laid out as the native struct: Module1 writes its
+/// fields, and foldjobs[j] is the j-th job of the list.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 1304)]
 public unsafe struct _FOLDJOB
@@ -19,7 +19,7 @@ public unsafe struct _FOLDJOB
 }
 
 /// <summary>
-/// The native program's mail and file settings, read by byte offset in SendMail.
+/// The native program's mail and file settings, laid out as the native struct and read by SendMail.
 /// </summary>
 [StructLayout(LayoutKind.Explicit, Size = 1531)]
 public unsafe struct FileUtil
