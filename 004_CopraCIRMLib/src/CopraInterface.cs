@@ -1003,7 +1003,7 @@ public class LogFile
             WriteDebug("MESSAGE ACKNOWLEDGED:\t" + line);
         }
        
-        public static void LogStatistics(string success, string warn, string err, string days, string label9, string time, string avrg, string lmsg, string dmsg, string path)
+        public static void LogStatistics(string success, string warn, string err, string days, string daysUnit, string time, string avrg, string lmsg, string dmsg, string path)
         {
             TextWriter tempwriter = null;
             try
@@ -1019,7 +1019,7 @@ public class LogFile
 
             tempwriter.WriteLine("Statistics:\t" + DateTime.Now.ToString());
             tempwriter.WriteLine("Messages Received:\tSuccessful:\t" + success + "\tWarning:\t" + warn + "\tErrors:\t" + err);
-            tempwriter.WriteLine("Uptime:\t" + days + " " + label9 + "\t" + time + " HH:MM:SS");
+            tempwriter.WriteLine("Uptime:\t" + days + " " + daysUnit + "\t" + time + " HH:MM:SS");
             tempwriter.WriteLine("Average (Msgs/min):\t" + avrg);
             tempwriter.WriteLine("*******************************************************");
             tempwriter.Close();
