@@ -14,7 +14,7 @@ namespace com.zenlario.cirm
     /// </summary>
     public class CIRMComm
     {
-        private bool dubug;
+        private bool debug;
         private Uri baseUri;
         public String address = "";
         public String stationId = "";
@@ -851,7 +851,7 @@ namespace com.zenlario.cirm
         /// </summary>
         private XDocument Post(String servlet, String message)
         {
-            if(dubug)
+            if(debug)
                 Console.WriteLine(message);
             Byte[] data = System.Text.Encoding.UTF8.GetBytes(message);
             // The base URI is parsed again on every call, so a change to the public address field
@@ -869,7 +869,7 @@ namespace com.zenlario.cirm
             // The length must be the UTF-8 byte count, not the string length. A name holding "é"
             // counts as two bytes. If the declared length does not match the bytes written, the
             // request stream fails.
-            wr.ContentLength = (long)data.Length;
+            wr.ContentLength = data.Length;
 
             // The server session is carried only by this JSESSIONID cookie, scoped to the host and
             // path of the base address. The value is whatever Authenticate last stored. A new
@@ -890,7 +890,7 @@ namespace com.zenlario.cirm
             String response;
             using (WebResponse webResponse = wr.GetResponse()) { response = new StreamReader(webResponse.GetResponseStream()).ReadToEnd(); }
             XDocument responseXDocument = XDocument.Parse(response);
-            if (dubug)
+            if (debug)
                 Console.WriteLine(responseXDocument.ToString());
 
             return responseXDocument;
@@ -906,11 +906,11 @@ namespace com.zenlario.cirm
             String type = "";
             String code = "";
             String errorMessage = "";
-            String message = "";
+            String rootName = "";
             // A document without a root maps to the empty name, which falls into the default
             // branch and passes.
-            if (response.Root == null) { message = ""; } else { message = Convert.ToString(response.Root.Name); }
-            switch (message)
+            if (response.Root == null) { rootName = ""; } else { rootName = Convert.ToString(response.Root.Name); }
+            switch (rootName)
             {
                 case "Response":
                     if (response.Root.Attribute("type") == null) { type = ""; } else { type = response.Root.Attribute("type").Value; }
